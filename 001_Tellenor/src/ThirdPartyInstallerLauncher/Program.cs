@@ -7,6 +7,11 @@ using Tellenor.LaunchAtomSDKInstaller.Helper;
 
 namespace Tellenor.ThirdPartyInstallerLauncher
 {
+    static class Program
+    {
+        static int Main() => new DependenciesInstaller().InstallDependencies().Result;
+    }
+
     public class DependenciesInstaller
     {
 
