@@ -1,9 +1,7 @@
 using Caliburn.Micro;
-using Tellenor.App.Events.EventModels;
 using Tellenor.App.Helper;
 using Tellenor.App.Interfaces;
 using Tellenor.Core.Interfaces;
-using Tellenor.Descifrar;
 using Tellenor.Service.Contracts;
 
 namespace Tellenor.App.ViewModels

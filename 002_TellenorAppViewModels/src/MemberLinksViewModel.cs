@@ -5,7 +5,6 @@ using MahApps.Metro.Controls;
 using Tellenor.App.Models;
 using Tellenor.App.Properties;
 using Tellenor.App.UserControls;
-using Tellenor.App.Helpers;
 using Tellenor.Entity.Enums;
 using Tellenor.Entity.Models;
 using Tellenor.Service.Contracts;

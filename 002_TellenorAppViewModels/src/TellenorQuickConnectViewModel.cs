@@ -1,14 +1,11 @@
 using System.Windows;
 using System.Windows.Threading;
 using Tellenor.App.UserControls;
-using Tellenor.Descifrar;
 using Tellenor.Entity.Models;
-using Tellenor.Infrastructure;
 using Tellenor.App.Models;
 using Tellenor.Service.Contracts;
 using Caliburn.Micro;
 using Sentry;
-using Tellenor.App.Helpers;
 using Tellenor.Entity.Enums;
 using Tellenor.App.Properties;
 namespace Tellenor.App.ViewModels

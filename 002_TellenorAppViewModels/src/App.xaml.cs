@@ -1,0 +1,7 @@
+namespace Tellenor.App
+{
+    public partial class App
+    {
+        public const string AppName = "Tellenor";
+    }
+}

@@ -1,0 +1,8 @@
+using Tellenor.App.Models;
+
+namespace Tellenor.App.ViewModels
+{
+    public class ConnectionStatusViewModel : ConnectionStatus
+    {
+    }
+}
