@@ -18,7 +18,7 @@ namespace Caliburn.Micro
             if (_dispatcher == null || _dispatcher.CheckAccess())
                 action();
             else
-                _dispatcher.Invoke(action);
+                _dispatcher.Invoke(DispatcherPriority.Normal, action);
         }
     }
 }
