@@ -28,7 +28,7 @@ namespace Tellenor.App.ViewModels
             {
                 Common.UserSettings.IsIksEnable = value;
                 AtomModel.IsIksEnable = value;
-                Common.SaveSettings(false);
+                Common.SaveSettings(true);
                 NotifyOfPropertyChange(() => IsIksEnable);
             }
         }
@@ -39,7 +39,7 @@ namespace Tellenor.App.ViewModels
             set
             {
                 Common.UserSettings.AutoConnect = value;
-                Common.SaveSettings(false);
+                Common.SaveSettings(true);
                 NotifyOfPropertyChange(() => IsAutoConnect);
             }
         }

@@ -98,7 +98,7 @@ namespace Tellenor.Tests
 
             flyout.IsAutoConnect = !flyout.IsAutoConnect;
             Assert.Equal(Common.UserSettings.AutoConnect, _settings.IsAutoConnect);
-            Assert.Equal(2, changed.Count(name => name == "IsAutoConnect"));
+            Assert.Equal(3, changed.Count(name => name == "IsAutoConnect"));
 
             flyout.RedirectToLocationsScreen();
             Assert.Equal(typeof(CountriesConnectViewModel), _messages.OfType<NavigateToRequest>().Single().ViewModelType);
