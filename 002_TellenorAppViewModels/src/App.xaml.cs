@@ -33,7 +33,7 @@ namespace Tellenor.App
             var notifications = new NotificationsViewModel(new DummyViewModel(), mixpanelService, sentryService);
             var auth = new AuthViewModel(events, dialerToServerService, atomService, sentryService, mixpanelService, updateViewModel,
                 new BackgroundWorker(dialerToServerService, notifications), null, null, new FusionAuthFactory());
-            var flyout = new FlyoutConnectionDetailsViewModel(events, windowManager, new GetDedicatedAddOnViewModel(mixpanelService, cachingService, events), mixpanelService) { EventAggregator = events };
+            var flyout = new FlyoutConnectionDetailsViewModel(events, windowManager, new GetDedicatedAddOnViewModel(mixpanelService, cachingService, events), mixpanelService);
             var shell = new ShellViewModel(events, windowManager, auth, flyout, new PasswordManagerAddOnViewModel(mixpanelService, cachingService, events), new GetAddonViewModel(),
                 quickConnect, countries, settings, new ReferAFriendViewModel(events, sentryService, mixpanelService, dialerToServerService), notifications,
                 new MemberLinksViewModel(atomService, events, sentryService, updateViewModel) { DisplayItemName = "Member links" });

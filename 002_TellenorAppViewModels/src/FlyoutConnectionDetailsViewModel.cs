@@ -37,6 +37,7 @@ public class FlyoutConnectionDetailsViewModel :
     IMixpanelService mixpanelService)
   {
     this._eventAggregator = eventAggregator;
+    this.EventAggregator = eventAggregator;
     // Registers both OnSpeedMeasurementResponse and the inherited settings-updates handler.
     this._eventAggregator.Subscribe((object) this);
     this.Header = "";

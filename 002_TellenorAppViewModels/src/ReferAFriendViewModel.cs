@@ -89,6 +89,8 @@ public class ReferAFriendViewModel : ConnectionStatus
       string body;
       object content = (object) Resources.ReferAFriendEmailContent;
       string link = await this.GetLink();
+      if (string.IsNullOrEmpty(link))
+        return;
       // %0D%0A is a URL-encoded CR LF, so the link sits on its own line below the text.
       body = string.Format("{0}%0D%0A{1}", content, (object) link);
       // Opened by the system's mailto handler. Any exception is swallowed, so the user sees
@@ -128,8 +130,7 @@ public class ReferAFriendViewModel : ConnectionStatus
 
   /// <summary>
   /// Uses the cached link first. Otherwise it is fetched from the server and stored in the profile,
-  /// so later calls skip the request. Returns null when the response has no link, and empty on an
-  /// exception.
+  /// so later calls skip the request. Returns null when the response has no link or on an exception.
   /// </summary>
   private async Task<string> GetLink()
   {
@@ -147,7 +148,7 @@ public class ReferAFriendViewModel : ConnectionStatus
     catch (Exception ex)
     {
     }
-    return string.Empty;
+    return null;
   }
 
   /// <summary>

@@ -92,7 +92,7 @@ namespace Tellenor.Tests
         [Fact]
         public void FlyoutSavesAutoConnectAndOpensLocations()
         {
-            var flyout = new FlyoutConnectionDetailsViewModel(_events, null, null, this) { EventAggregator = _events };
+            var flyout = new FlyoutConnectionDetailsViewModel(_events, null, null, this);
             var changed = new List<string>();
             flyout.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
 
@@ -102,6 +102,8 @@ namespace Tellenor.Tests
 
             flyout.RedirectToLocationsScreen();
             Assert.Equal(typeof(CountriesConnectViewModel), _messages.OfType<NavigateToRequest>().Single().ViewModelType);
+            flyout.RedirectToSettings();
+            Assert.True(_messages.OfType<OnLoginAttemptMessage>().Single().ShowSettings);
         }
 
         [Fact]

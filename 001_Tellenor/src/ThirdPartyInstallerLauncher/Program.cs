@@ -29,7 +29,7 @@ namespace Tellenor.ThirdPartyInstallerLauncher
 
                 var startInfo = new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), exepath));
 
-                Process process = Process.Start(startInfo);
+                using Process process = Process.Start(startInfo);
                 while (!process.HasExited)
                 {
                     // Polls once a second rather than blocking the calling thread until the
