@@ -19,8 +19,7 @@ namespace Tellenor.App.ViewModels;
 /// </summary>
 public abstract class FlyoutBaseViewModel : 
   ConnectionStatus, 
-  IHandle<Tellenor.App.Models.OnSettingsUpdates>,
-  IHandle
+  IHandle<Tellenor.App.Models.OnSettingsUpdates>
 {
   private string header;
   private bool isOpen;
@@ -42,7 +41,7 @@ public abstract class FlyoutBaseViewModel :
       if (value == this.header)
         return;
       this.header = value;
-      this.NotifyOfPropertyChange<string>((System.Linq.Expressions.Expression<System.Func<string>>) (() => this.Header));
+      this.NotifyOfPropertyChange(() => this.Header);
     }
   }
 
@@ -54,7 +53,7 @@ public abstract class FlyoutBaseViewModel :
       if (value == this.position)
         return;
       this.position = value;
-      this.NotifyOfPropertyChange<Position>((System.Linq.Expressions.Expression<System.Func<Position>>) (() => this.Position));
+      this.NotifyOfPropertyChange(() => this.Position);
     }
   }
 
@@ -66,7 +65,7 @@ public abstract class FlyoutBaseViewModel :
       if (value == this.theme)
         return;
       this.theme = value;
-      this.NotifyOfPropertyChange<FlyoutTheme>((System.Linq.Expressions.Expression<System.Func<FlyoutTheme>>) (() => this.Theme));
+      this.NotifyOfPropertyChange(() => this.Theme);
     }
   }
 
@@ -86,7 +85,7 @@ public abstract class FlyoutBaseViewModel :
       else
       {
         IoC.Get<SettingsViewModel>().IsIksEnable = value;
-        this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsIksEnable));
+        this.NotifyOfPropertyChange(() => this.IsIksEnable);
         Common.UserSettings.IsIksEnable = value;
         // Keeps the connection model in step with the value just stored.
         Tellenor.Entity.Models.AtomModel.IsIksEnable = Common.UserSettings.IsIksEnable;
@@ -101,7 +100,7 @@ public abstract class FlyoutBaseViewModel :
     set
     {
       IoC.Get<SettingsViewModel>().IsAutoConnect = value;
-      this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsAutoConnect));
+      this.NotifyOfPropertyChange(() => this.IsAutoConnect);
       Common.UserSettings.AutoConnect = value;
       Common.SaveSettings(true);
     }
@@ -125,10 +124,10 @@ public abstract class FlyoutBaseViewModel :
         // Runs before this setting is stored, so the other setter still sees this one off and does
         // not prompt back.
         this.IsStreamingServers = false;
-        this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsStreamingServers));
+        this.NotifyOfPropertyChange(() => this.IsStreamingServers);
       }
       IoC.Get<CountriesConnectViewModel>().IsPhysicalServers = value;
-      this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsBypassCensorship));
+      this.NotifyOfPropertyChange(() => this.IsBypassCensorship);
       Common.UserSettings.PhysicalServer = value;
       Common.SaveSettings(true);
     }
@@ -148,10 +147,10 @@ public abstract class FlyoutBaseViewModel :
         if (MessageBoxExtended.Show(Resources.EnableStreamingServerMsg, caption, MessageBoxButton.OKCancel, "", false, Resources.Proceed, Resources.Cancel) != MessageBoxResult.OK)
           return;
         this.IsBypassCensorship = false;
-        this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsBypassCensorship));
+        this.NotifyOfPropertyChange(() => this.IsBypassCensorship);
       }
       IoC.Get<CountriesConnectViewModel>().IsStreamingServers = value;
-      this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsStreamingServers));
+      this.NotifyOfPropertyChange(() => this.IsStreamingServers);
       Common.UserSettings.StreamingServer = value;
       Common.SaveSettings(true);
     }
@@ -163,7 +162,7 @@ public abstract class FlyoutBaseViewModel :
   /// </summary>
   public async void RedirectToProtocol()
   {
-    await this.EventAggregator.PublishOnUIThreadAsync((object) new OnLoginAttemptMessage()
+    await this.EventAggregator.PublishOnUIThreadAsync(new OnLoginAttemptMessage()
     {
       ShowProtocol = true
     });
@@ -171,7 +170,7 @@ public abstract class FlyoutBaseViewModel :
 
   public async void RedirectToSplit()
   {
-    await this.EventAggregator.PublishOnUIThreadAsync((object) new OnLoginAttemptMessage()
+    await this.EventAggregator.PublishOnUIThreadAsync(new OnLoginAttemptMessage()
     {
       ShowSplitTunneling = true
     });
@@ -179,7 +178,7 @@ public abstract class FlyoutBaseViewModel :
 
   public async void RedirectToSettings()
   {
-    await this.EventAggregator.PublishOnUIThreadAsync((object) new OnLoginAttemptMessage()
+    await this.EventAggregator.PublishOnUIThreadAsync(new OnLoginAttemptMessage()
     {
       ShowSettings = true
     });
@@ -193,7 +192,7 @@ public abstract class FlyoutBaseViewModel :
     IEventAggregator eventAggregator = this.EventAggregator;
     if (eventAggregator == null)
       return;
-    eventAggregator.PublishOnUIThread((object) new NavigateToRequest()
+    eventAggregator.PublishOnUIThread(new NavigateToRequest()
     {
       ViewModelType = typeof (CountriesConnectViewModel)
     });
@@ -217,9 +216,9 @@ public abstract class FlyoutBaseViewModel :
   /// </summary>
   public void Handle(Tellenor.App.Models.OnSettingsUpdates message)
   {
-    this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsIksEnable));
-    this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsAutoConnect));
-    this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsStreamingServers));
-    this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.IsBypassCensorship));
+    this.NotifyOfPropertyChange(() => this.IsIksEnable);
+    this.NotifyOfPropertyChange(() => this.IsAutoConnect);
+    this.NotifyOfPropertyChange(() => this.IsStreamingServers);
+    this.NotifyOfPropertyChange(() => this.IsBypassCensorship);
   }
 }

@@ -23,8 +23,7 @@ namespace Tellenor.App.ViewModels;
 /// </summary>
 public class FlyoutConnectionDetailsViewModel : 
   FlyoutBaseViewModel,
-  IHandle<OnSpeedMeasurementResponse>,
-  IHandle
+  IHandle<OnSpeedMeasurementResponse>
 {
   private IEventAggregator _eventAggregator;
   private string downloadSpeed = string.Empty;
@@ -39,7 +38,7 @@ public class FlyoutConnectionDetailsViewModel :
     this._eventAggregator = eventAggregator;
     this.EventAggregator = eventAggregator;
     // Registers both OnSpeedMeasurementResponse and the inherited settings-updates handler.
-    this._eventAggregator.Subscribe((object) this);
+    this._eventAggregator.Subscribe(this);
     this.Header = "";
     this.Position = Position.Bottom;
     this.Theme = FlyoutTheme.Light;
@@ -107,54 +106,54 @@ public class FlyoutConnectionDetailsViewModel :
       {
         {
           "WindowStyle",
-          (object) WindowStyle.None
+          WindowStyle.None
         },
         {
           "Title",
-          (object) App.AppName
+          App.AppName
         },
         {
           "MaxWidth",
-          (object) 550
+          550
         },
         {
           "MaxHeight",
-          (object) 565
+          565
         },
         {
           "MinWidth",
-          (object) 550
+          550
         },
         {
           "MinHeight",
-          (object) 565
+          565
         },
         {
           "ShowInTaskbar",
-          (object) false
+          false
         }
       };
       // Sent first because ShowDialog blocks until the dialog closes.
       this.SendDedicatedIPAddonDetailMixpanelEvent();
-      this.WindowManager.ShowDialog((object) this.DedicatedAddOnViewModel, settings: ((IDictionary<string, object>) settings));
+      this.WindowManager.ShowDialog(this.DedicatedAddOnViewModel, settings: settings);
     }
   }
 
   private void SendDedicatedIPAddonDetailMixpanelEvent()
   {
     Dictionary<string, object> propertiesDictionary = new MixpanelProperties().MixPanelPropertiesDictionary;
-    propertiesDictionary.Add("addon", (object) "dedicated_ip");
-    propertiesDictionary.Add("selected_interface", (object) "connection_details");
-    propertiesDictionary.Add("selected_interface_screen", (object) "Dashboard");
+    propertiesDictionary.Add("addon", "dedicated_ip");
+    propertiesDictionary.Add("selected_interface", "connection_details");
+    propertiesDictionary.Add("selected_interface_screen", "Dashboard");
     this.MixpanelService.FireEvent(Tellenor.Service.MixpanelEvents.app_click_addon_details, Tellenor.Entity.Models.AtomModel.HostingID, propertiesDictionary);
   }
 
   private void SendPFAddonClickMixpanelEvent()
   {
     Dictionary<string, object> propertiesDictionary = new MixpanelProperties().MixPanelPropertiesDictionary;
-    propertiesDictionary.Add("addon", (object) "portforwarding");
-    propertiesDictionary.Add("selected_interface", (object) "connection_details");
-    propertiesDictionary.Add("selected_interface_screen", (object) "Dashboard");
+    propertiesDictionary.Add("addon", "portforwarding");
+    propertiesDictionary.Add("selected_interface", "connection_details");
+    propertiesDictionary.Add("selected_interface_screen", "Dashboard");
     this.MixpanelService.FireEvent(Tellenor.Service.MixpanelEvents.app_click_addon, Tellenor.Entity.Models.AtomModel.HostingID, propertiesDictionary);
   }
 

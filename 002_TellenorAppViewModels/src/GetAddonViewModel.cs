@@ -14,7 +14,7 @@ public class GetAddonViewModel : Screen
     set
     {
       this._enableCloseButton = value;
-      this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<System.Func<bool>>) (() => this.EnableCloseButton));
+      this.NotifyOfPropertyChange(() => this.EnableCloseButton);
     }
   }
 
@@ -25,5 +25,5 @@ public class GetAddonViewModel : Screen
   /// <summary>
   /// A null dialog result reports neither confirm nor reject to a ShowDialog caller.
   /// </summary>
-  public void Cancel() => this.TryClose(new bool?());
+  public void Cancel() => this.TryClose();
 }

@@ -23,7 +23,7 @@ public class GetDedicatedAddOnViewModel : Screen
     set
     {
       this._HtmlContent = value;
-      this.NotifyOfPropertyChange<string>((System.Linq.Expressions.Expression<System.Func<string>>) (() => this.HtmlContent));
+      this.NotifyOfPropertyChange(() => this.HtmlContent);
     }
   }
 
@@ -48,7 +48,7 @@ public class GetDedicatedAddOnViewModel : Screen
     this.HtmlContent = this.CachingService.GetContent(url);
   }
 
-  public void Cancel() => this.TryClose(new bool?());
+  public void Cancel() => this.TryClose();
 
   /// <summary>
   /// Same order as the password-manager offer: event, close, then the purchase request.
@@ -56,8 +56,8 @@ public class GetDedicatedAddOnViewModel : Screen
   public async void GetDedicatedAddOn()
   {
     this.SendDedicatedIPAddonMixpanelEvent();
-    this.TryClose(new bool?());
-    await this._events.PublishOnUIThreadAsync((object) new OnPurchaseAddon()
+    this.TryClose();
+    await this._events.PublishOnUIThreadAsync(new OnPurchaseAddon()
     {
       AddonType = AddonType.dedicated_ip
     });
@@ -70,9 +70,9 @@ public class GetDedicatedAddOnViewModel : Screen
   private void SendDedicatedIPAddonMixpanelEvent()
   {
     Dictionary<string, object> propertiesDictionary = new MixpanelProperties().MixPanelPropertiesDictionary;
-    propertiesDictionary.Add("addon", (object) "dedicated_ip");
-    propertiesDictionary.Add("selected_interface", (object) "connection_details");
-    propertiesDictionary.Add("selected_interface_screen", (object) "Dashboard");
+    propertiesDictionary.Add("addon", "dedicated_ip");
+    propertiesDictionary.Add("selected_interface", "connection_details");
+    propertiesDictionary.Add("selected_interface_screen", "Dashboard");
     this.MixpanelService.FireEvent(Tellenor.Service.MixpanelEvents.app_click_addon, Tellenor.Entity.Models.AtomModel.HostingID, propertiesDictionary);
   }
 }

@@ -34,21 +34,21 @@ public class MessageBoxViewModel : Screen
 
   public void PrimaryButton()
   {
-    this.MessageBoxResponse = new MessageBoxResponse?(Tellenor.App.Models.MessageBoxResponse.Primary);
+    this.MessageBoxResponse = Tellenor.App.Models.MessageBoxResponse.Primary;
     // Only Renew closes with true. Switch account and Not now both close with false, so only
     // MessageBoxResponse tells them apart.
-    this.TryClose(new bool?(true));
+    this.TryClose(true);
   }
 
   public void SecondaryButton()
   {
-    this.MessageBoxResponse = new MessageBoxResponse?(Tellenor.App.Models.MessageBoxResponse.Secondary);
-    this.TryClose(new bool?(false));
+    this.MessageBoxResponse = Tellenor.App.Models.MessageBoxResponse.Secondary;
+    this.TryClose(false);
   }
 
   public void TertiaryButton()
   {
-    this.MessageBoxResponse = new MessageBoxResponse?(Tellenor.App.Models.MessageBoxResponse.Tertiary);
-    this.TryClose(new bool?(false));
+    this.MessageBoxResponse = Tellenor.App.Models.MessageBoxResponse.Tertiary;
+    this.TryClose(false);
   }
 }

@@ -30,14 +30,14 @@ public class NotificationsViewModel : ConnectionStatus
     ISentryService sentryService)
   {
     this.DisplayName = "ic_menu_notification";
-    this.DisplayImage = Application.Current.Resources[(object) this.DisplayName] as System.Windows.Media.DrawingImage;
+    this.DisplayImage = Application.Current.Resources[this.DisplayName] as System.Windows.Media.DrawingImage;
     this.DisplayItemName = Resources.NotificationsMenuText;
     this.NotificationCenterView = ncViewModel;
     this.MixpanelService = mixpanelService;
     this.SentryService = sentryService;
     // Only the language part is passed on: "en-US" gives "en", and a value without '-' is passed
     // whole.
-    string str = Properties.Settings.Default.AppLanguage.Split(new char[1]{ '-' }).FirstOrDefault<string>();
+    string str = Properties.Settings.Default.AppLanguage.Split('-').FirstOrDefault();
     ncViewModel.Locale = str;
   }
 
@@ -47,7 +47,7 @@ public class NotificationsViewModel : ConnectionStatus
     set
     {
       this._NotificationCenterView = value;
-      this.NotifyOfPropertyChange<DummyViewModel>((System.Linq.Expressions.Expression<System.Func<DummyViewModel>>) (() => this.NotificationCenterView));
+      this.NotifyOfPropertyChange(() => this.NotificationCenterView);
     }
   }
 
@@ -73,14 +73,13 @@ public class NotificationsViewModel : ConnectionStatus
 
   public INotificationUIHandler NotificationUIHandler
   {
-    // Explicit cast: it throws if the view model does not implement the interface.
-    get => (INotificationUIHandler) this.NotificationCenterView;
+    get => this.NotificationCenterView;
   }
 
   private void SendMixpanelEvent()
   {
     Dictionary<string, object> propertiesDictionary = new MixpanelProperties().MixPanelPropertiesDictionary;
-    propertiesDictionary.Add("pending_notifications", (object) this.UnreadNotificationCount);
+    propertiesDictionary.Add("pending_notifications", this.UnreadNotificationCount);
     this.MixpanelService.FireEvent(Tellenor.Service.MixpanelEvents.app_view_notification_center, Tellenor.Entity.Models.AtomModel.HostingID, propertiesDictionary);
   }
 
@@ -88,18 +87,18 @@ public class NotificationsViewModel : ConnectionStatus
   {
     // Per-notification events are sent on a thread-pool thread, off the UI thread. Null entries
     // and entries without a notification are skipped.
-    Task.Run((Action) (() =>
+    Task.Run(() =>
    {
     var notifications = this.NotificationCenterView.Notifications;
     if (notifications == null)
         return;
-    foreach (NotificationViewModel source in (IEnumerable<NotificationViewModel>) notifications)
+    foreach (NotificationViewModel source in notifications)
     {
         if (source?.Notification == null)
             continue;
         Dictionary<string, object> forNotification = source.Notification.GetMixpanelPropertiesForNotification();
         this.MixpanelService.FireEvent(Tellenor.Service.MixpanelEvents.app_view_notification, Tellenor.Entity.Models.AtomModel.HostingID, forNotification);
     }
-   }));
+   });
   }
 }

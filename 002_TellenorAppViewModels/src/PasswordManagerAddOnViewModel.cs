@@ -22,7 +22,7 @@ public class PasswordManagerAddOnViewModel : ConnectionStatus
     set
     {
       this._HtmlContent = value;
-      this.NotifyOfPropertyChange<string>((System.Linq.Expressions.Expression<System.Func<string>>) (() => this.HtmlContent));
+      this.NotifyOfPropertyChange(() => this.HtmlContent);
     }
   }
 
@@ -49,7 +49,7 @@ public class PasswordManagerAddOnViewModel : ConnectionStatus
     this.HtmlContent = this.CachingService.GetContent(url);
   }
 
-  public void Cancel() => this.TryClose(new bool?());
+  public void Cancel() => this.TryClose();
 
   /// <summary>
   /// Order: analytics event, then close, then the purchase request. This way the purchase flow
@@ -58,8 +58,8 @@ public class PasswordManagerAddOnViewModel : ConnectionStatus
   public async void GetPwmAddOn()
   {
     this.SendPwmAddonMixpanelEvent();
-    this.TryClose(new bool?());
-    await this._events.PublishOnUIThreadAsync((object) new OnPurchaseAddon()
+    this.TryClose();
+    await this._events.PublishOnUIThreadAsync(new OnPurchaseAddon()
     {
       AddonType = AddonType.purekeep
     });
@@ -68,9 +68,9 @@ public class PasswordManagerAddOnViewModel : ConnectionStatus
   private void SendPwmAddonMixpanelEvent()
   {
     Dictionary<string, object> propertiesDictionary = new MixpanelProperties().MixPanelPropertiesDictionary;
-    propertiesDictionary.Add("addon", (object) "pure_keep");
-    propertiesDictionary.Add("selected_interface", (object) "Popup");
-    propertiesDictionary.Add("selected_interface_screen", (object) "PureKeep");
+    propertiesDictionary.Add("addon", "pure_keep");
+    propertiesDictionary.Add("selected_interface", "Popup");
+    propertiesDictionary.Add("selected_interface_screen", "PureKeep");
     this.MixpanelService.FireEvent(Tellenor.Service.MixpanelEvents.app_click_addon, Tellenor.Entity.Models.AtomModel.HostingID, propertiesDictionary);
   }
 }

@@ -42,7 +42,7 @@ public class ReferAFriendViewModel : ConnectionStatus
     set
     {
       this._ShowLinkCopied = value;
-      this.NotifyOfPropertyChange<bool>((System.Linq.Expressions.Expression<Func<bool>>) (() => this.ShowLinkCopied));
+      this.NotifyOfPropertyChange(() => this.ShowLinkCopied);
     }
   }
 
@@ -53,7 +53,7 @@ public class ReferAFriendViewModel : ConnectionStatus
     IDialerToServerService dialerToServerService)
   {
     this.DisplayName = "ic_menu_gift";
-    this.DisplayImage = Application.Current.Resources[(object) this.DisplayName] as DrawingImage;
+    this.DisplayImage = Application.Current.Resources[this.DisplayName] as DrawingImage;
     this.DisplayItemName = Resources.ReferAFriendMenuText;
     this._sentryService = sentryService;
     this._events = events;
@@ -74,7 +74,7 @@ public class ReferAFriendViewModel : ConnectionStatus
     this.SendMixpanelEvent(Tellenor.Service.MixpanelEvents.app_view_refer_a_friend, propertiesForReferAfriendView);
     Common.IsInitiatedByUser = true;
     this.ShowLinkCopied = false;
-    await this._events.PublishOnUIThreadAsync((object) new OnErrorMessage()
+    await this._events.PublishOnUIThreadAsync(new OnErrorMessage()
     {
       IsError = false
     });
@@ -87,12 +87,12 @@ public class ReferAFriendViewModel : ConnectionStatus
       this.SendMixpanelEvent(Tellenor.Service.MixpanelEvents.app_click_refer_a_friend, this.GetShareButtonMixpanelProperties());
       string mailSubject = Resources.ReferAFriendEmailSubject;
       string body;
-      object content = (object) Resources.ReferAFriendEmailContent;
+      object content = Resources.ReferAFriendEmailContent;
       string link = await this.GetLink();
       if (string.IsNullOrEmpty(link))
         return;
       // %0D%0A is a URL-encoded CR LF, so the link sits on its own line below the text.
-      body = string.Format("{0}%0D%0A{1}", content, (object) link);
+      body = string.Format("{0}%0D%0A{1}", content, link);
       // Opened by the system's mailto handler. Any exception is swallowed, so the user sees
       // nothing on failure.
       Process.Start("mailto:?subject=" + mailSubject + " &body=" + body);
@@ -158,7 +158,7 @@ public class ReferAFriendViewModel : ConnectionStatus
   {
     this.LinkCopiedNotifTimer?.Stop();
     this.LinkCopiedNotifTimer = new Timer(800.0);
-    this.LinkCopiedNotifTimer.Elapsed += new ElapsedEventHandler(this.LinkCopiedNotifTimer_Elapsed);
+    this.LinkCopiedNotifTimer.Elapsed += this.LinkCopiedNotifTimer_Elapsed;
     // AutoReset is on, but the handler stops the timer on its first tick, so the banner hides once
     // after 800 ms. Elapsed runs on a thread-pool thread.
     this.LinkCopiedNotifTimer.AutoReset = true;
@@ -177,15 +177,15 @@ public class ReferAFriendViewModel : ConnectionStatus
     {
       {
         "selected_interface_screen",
-        (object) "Refer a friend"
+        "Refer a friend"
       },
       {
         "selected_interface",
-        (object) "Share button"
+        "Share button"
       },
       {
         "initiated_by",
-        (object) "User"
+        "User"
       }
     };
   }
@@ -197,16 +197,16 @@ public class ReferAFriendViewModel : ConnectionStatus
     // tab is added as a null value.
     if (this._lastActiveTab?.ToLower() == "quickconnect")
       this._lastActiveTab = "Dashboard";
-    forReferAfriendView.Add("selected_interface_screen", (object) this._lastActiveTab);
+    forReferAfriendView.Add("selected_interface_screen", this._lastActiveTab);
     if (Common.IsInitiatedByUser)
     {
-      forReferAfriendView.Add("selected_interface", (object) "Menu button");
-      forReferAfriendView.Add("initiated_by", (object) "User");
+      forReferAfriendView.Add("selected_interface", "Menu button");
+      forReferAfriendView.Add("initiated_by", "User");
     }
     else
     {
-      forReferAfriendView.Add("selected_interface", (object) "Popup");
-      forReferAfriendView.Add("initiated_by", (object) "Session rating policy");
+      forReferAfriendView.Add("selected_interface", "Popup");
+      forReferAfriendView.Add("initiated_by", "Session rating policy");
     }
     return forReferAfriendView;
   }
