@@ -118,8 +118,7 @@ public abstract class FlyoutBaseViewModel :
     {
       if (this.IsStreamingServers)
       {
-        string caption = Resources.MessageBoxAlertCaption;
-        if (MessageBoxExtended.Show(Resources.EnableBypassCensorshipMsg, caption, MessageBoxButton.OKCancel, "", false, Resources.Proceed, Resources.Cancel) != MessageBoxResult.OK)
+        if (MessageBoxExtended.Show(Resources.EnableBypassCensorshipMsg, Resources.MessageBoxAlertCaption, MessageBoxButton.OKCancel, "", false, Resources.Proceed, Resources.Cancel) != MessageBoxResult.OK)
           return;
         // Runs before this setting is stored, so the other setter still sees this one off and does
         // not prompt back.
@@ -143,8 +142,7 @@ public abstract class FlyoutBaseViewModel :
     {
       if (this.IsBypassCensorship)
       {
-        string caption = Resources.MessageBoxAlertCaption;
-        if (MessageBoxExtended.Show(Resources.EnableStreamingServerMsg, caption, MessageBoxButton.OKCancel, "", false, Resources.Proceed, Resources.Cancel) != MessageBoxResult.OK)
+        if (MessageBoxExtended.Show(Resources.EnableStreamingServerMsg, Resources.MessageBoxAlertCaption, MessageBoxButton.OKCancel, "", false, Resources.Proceed, Resources.Cancel) != MessageBoxResult.OK)
           return;
         this.IsBypassCensorship = false;
         this.NotifyOfPropertyChange(() => this.IsBypassCensorship);
@@ -189,10 +187,7 @@ public abstract class FlyoutBaseViewModel :
   /// </summary>
   public void RedirectToLocationsScreen()
   {
-    IEventAggregator eventAggregator = this.EventAggregator;
-    if (eventAggregator == null)
-      return;
-    eventAggregator.PublishOnUIThread(new NavigateToRequest()
+    this.EventAggregator?.PublishOnUIThread(new NavigateToRequest()
     {
       ViewModelType = typeof (CountriesConnectViewModel)
     });
@@ -200,14 +195,12 @@ public abstract class FlyoutBaseViewModel :
 
   public void ShowStreamingInfo()
   {
-    string caption = Resources.ObfuscationConnectionDetail;
-    MessageBoxExtended.Show(Resources.StreamingServerInfo, caption, MessageBoxButton.OK, "", false, "", "");
+    MessageBoxExtended.Show(Resources.StreamingServerInfo, Resources.ObfuscationConnectionDetail, MessageBoxButton.OK, "", false, "", "");
   }
 
   public void ShowCensorshipInfo()
   {
-    string caption = Resources.P2PConnectionDetail;
-    MessageBoxExtended.Show(Resources.BypassCensorshipInfo, caption, MessageBoxButton.OK, "", false, "", "");
+    MessageBoxExtended.Show(Resources.BypassCensorshipInfo, Resources.P2PConnectionDetail, MessageBoxButton.OK, "", false, "", "");
   }
 
   /// <summary>

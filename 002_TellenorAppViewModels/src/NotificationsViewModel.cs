@@ -37,8 +37,7 @@ public class NotificationsViewModel : ConnectionStatus
     this.SentryService = sentryService;
     // Only the language part is passed on: "en-US" gives "en", and a value without '-' is passed
     // whole.
-    string str = Properties.Settings.Default.AppLanguage.Split('-').FirstOrDefault();
-    ncViewModel.Locale = str;
+    ncViewModel.Locale = Properties.Settings.Default.AppLanguage.Split('-').FirstOrDefault();
   }
 
   public DummyViewModel NotificationCenterView
@@ -92,12 +91,11 @@ public class NotificationsViewModel : ConnectionStatus
     var notifications = this.NotificationCenterView.Notifications;
     if (notifications == null)
         return;
-    foreach (NotificationViewModel source in notifications)
+    foreach (NotificationViewModel viewModel in notifications)
     {
-        if (source?.Notification == null)
+        if (viewModel?.Notification == null)
             continue;
-        Dictionary<string, object> forNotification = source.Notification.GetMixpanelPropertiesForNotification();
-        this.MixpanelService.FireEvent(Tellenor.Service.MixpanelEvents.app_view_notification, Tellenor.Entity.Models.AtomModel.HostingID, forNotification);
+        this.MixpanelService.FireEvent(Tellenor.Service.MixpanelEvents.app_view_notification, Tellenor.Entity.Models.AtomModel.HostingID, viewModel.Notification.GetMixpanelPropertiesForNotification());
     }
    });
   }

@@ -86,13 +86,11 @@ public class ReferAFriendViewModel : ConnectionStatus
     {
       this.SendMixpanelEvent(Tellenor.Service.MixpanelEvents.app_click_refer_a_friend, this.GetShareButtonMixpanelProperties());
       string mailSubject = Resources.ReferAFriendEmailSubject;
-      string body;
-      object content = Resources.ReferAFriendEmailContent;
       string link = await this.GetLink();
       if (string.IsNullOrEmpty(link))
         return;
       // %0D%0A is a URL-encoded CR LF, so the link sits on its own line below the text.
-      body = string.Format("{0}%0D%0A{1}", content, link);
+      string body = string.Format("{0}%0D%0A{1}", Resources.ReferAFriendEmailContent, link);
       // Opened by the system's mailto handler. Any exception is swallowed, so the user sees
       // nothing on failure.
       Process.Start("mailto:?subject=" + mailSubject + " &body=" + body);

@@ -25,9 +25,7 @@ namespace Tellenor.ThirdPartyInstallerLauncher
         {
             try
             {
-                string exepath = Constants.TellenorInstallerExeName;
-
-                var startInfo = new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), exepath));
+                var startInfo = new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), Constants.TellenorInstallerExeName));
 
                 using Process process = Process.Start(startInfo);
                 while (!process.HasExited)
