@@ -44,8 +44,8 @@ public class GetDedicatedAddOnViewModel : Screen
   protected override void OnActivate()
   {
     base.OnActivate();
-    string url = Common.CachedFiles.GetLocalizedFilename("dedicated-ip-addon-details", Tellenor.Service.Helper.Common.AppLanguageLocale);
-    this.HtmlContent = this.CachingService.GetContent(url);
+    string path = Common.CachedFiles.GetLocalizedFilename("dedicated-ip-addon-details", Tellenor.Service.Helper.Common.AppLanguageLocale);
+    this.HtmlContent = this.CachingService.GetContent(path);
   }
 
   public void Cancel() => this.TryClose();

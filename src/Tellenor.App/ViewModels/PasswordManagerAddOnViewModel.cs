@@ -45,8 +45,8 @@ public class PasswordManagerAddOnViewModel : ConnectionStatus
   {
     base.OnActivate();
     // The file name follows the current app language, which is read again on every activation.
-    string url = Common.CachedFiles.GetLocalizedFilename("password-manager-addon-details", Tellenor.Service.Helper.Common.AppLanguageLocale);
-    this.HtmlContent = this.CachingService.GetContent(url);
+    string path = Common.CachedFiles.GetLocalizedFilename("password-manager-addon-details", Tellenor.Service.Helper.Common.AppLanguageLocale);
+    this.HtmlContent = this.CachingService.GetContent(path);
   }
 
   public void Cancel() => this.TryClose();
